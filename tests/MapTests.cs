@@ -23,17 +23,11 @@ public class MapTests
     // an active trigger that does not loop and does not run at once
     private const string strTimedTrigger = "^CreateTrigger\\(\"[^\"]+\", true, false, false\\) -> \\d+\n";
 
-    // load the map with these engine variables, as the start does, and give the stand-in's log
+    // load the map through the start with only these engine variables, and give the stand-in's log
     private static List<string> Run(params string[] args)
     {
         RandomMap.m_Variables.Clear();
-        foreach (string strArg in args)
-        {
-            int nSplit = strArg.IndexOf('=');
-            RandomMap.m_Variables[strArg.Substring(0, nSplit)] = strArg.Substring(nSplit + 1);
-        }
-
-        new RMScript().Main();
+        Program.Main(args);
         return RandomMap.m_Log;
     }
 
