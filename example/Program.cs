@@ -18,6 +18,8 @@ public class Program
         foreach (string strArg in args)
         {
             int nSplit = strArg.IndexOf('=');
+            if (nSplit < 0)
+                continue;
             RandomMap.m_Variables[strArg.Substring(0, nSplit)] = strArg.Substring(nSplit + 1);
         }
 

@@ -198,7 +198,7 @@ public partial class RMScript : RandomMap {
         UtilsWA_ConditionalAttack(590, 2, 1, slingerWaveTower2, defenderWaveTower3C3, attackSpawnLocations, repellingSpawnLocations);
         UtilsWA_ConditionalAttack(600, 2, 1, slingerWaveTower2, defenderWaveTower4C3, attackSpawnLocations, repellingSpawnLocations);
 
-        List<UnitDataSet> clubmanWave3 = new List<UnitDataSet>() { new UnitDataSet("NPC_Barbarian_Clubmen", 3) };
+        List<UnitDataSet> clubmanWave3 = new List<UnitDataSet>() { new UnitDataSet("NPC_Barbarian_Clubman", 3) };
         List<UnitDataSet> swordsmanWave4C3 = new List<UnitDataSet>() { new UnitDataSet("Ce_Inf_LongSwordsman", 4) };
         List<UnitDataSet> swordsmanWave7C3 = new List<UnitDataSet>() { new UnitDataSet("Ce_Inf_LongSwordsman", 7) };
         List<UnitDataSet> swordsmanWave10C3 = new List<UnitDataSet>() { new UnitDataSet("Ce_Inf_LongSwordsman", 10) };
@@ -221,7 +221,7 @@ public partial class RMScript : RandomMap {
         UtilsWA_ConditionalAttack(790, 2, 1, slingerWaveTower3C4, defenderWaveTower3C4, attackSpawnLocations, repellingSpawnLocations);
         UtilsWA_ConditionalAttack(800, 2, 1, slingerWaveTower3C4, defenderWaveTower4C4, attackSpawnLocations, repellingSpawnLocations);
 
-        List<UnitDataSet> clubmanWave4C4 = new List<UnitDataSet>() { new UnitDataSet("NPC_Barbarian_Clubmen", 4) };
+        List<UnitDataSet> clubmanWave4C4 = new List<UnitDataSet>() { new UnitDataSet("NPC_Barbarian_Clubman", 4) };
         List<UnitDataSet> swordsmanWave4C4 = new List<UnitDataSet>() { new UnitDataSet("Ce_Inf_LongSwordsman", 4) };
         List<UnitDataSet> swordsmanWave7C4 = new List<UnitDataSet>() { new UnitDataSet("Ce_Inf_LongSwordsman", 7) };
         List<UnitDataSet> swordsmanWave10C4 = new List<UnitDataSet>() { new UnitDataSet("Ce_Inf_LongSwordsman", 10) };
@@ -262,6 +262,7 @@ public partial class RMScript : RandomMap {
         string strDeployZoneIgnore = "true"; // every camp will have this true
         string strSpawnTriggerLocation = null;
         int iMoveTrigger = -1;
+        int iLoopTrigger = -1;
         int iSpawnTrigger = -1;
 
         int paID = nPredefinedArmyID;
@@ -308,14 +309,14 @@ public partial class RMScript : RandomMap {
             if (bForceArmy == true)
             {
                 // stores an timed loop so that if the army does get stuck it will still move
-                CreateTrigger(strCampPrefix + m_CurrentCampIndex + "_TRIGGER_LOOP", false, false, true );
+                iLoopTrigger = CreateTrigger(strCampPrefix + m_CurrentCampIndex + "_TRIGGER_LOOP", false, false, true );
                 TriggerCondition_Timer(19);
                 TriggerEffect_ArmyMove(playerID, paID, strTargetLoc, "true");
             }
 
             // move army to target area
             iMoveTrigger = CreateTrigger(strCampPrefix + m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
-            TriggerEffect_ArmyMove(playerID, paID, strTargetLoc, "true");
+            TriggerEffect_ArmyMove(playerID, paID, strTargetLoc, "true", iLoopTrigger);
         }
 
         // Main Trigger that controls when and if the wave of units come out
@@ -330,7 +331,7 @@ public partial class RMScript : RandomMap {
 
         // Forces the spawner to keep a certain amount of units before it deploys.
         if (MaintainCount > 0)
-            TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<=", MaintainCount);
+            TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<", MaintainCount);
 
         // Check if the quest has ended
         if (!string.IsNullOrEmpty(strReqQuestVar))

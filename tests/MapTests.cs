@@ -119,7 +119,8 @@ public class MapTests
     [Fact]
     public void ConditionalAttackWaitsForTheDefendersTower()
     {
-        string strTrigger = TriggerWith(Run(strScenario), "TriggerCondition_Timer(265)");
+        List<string> log = Run(strScenario);
+        string strTrigger = TriggerWith(log, "TriggerCondition_Timer(265)");
 
         Assert.Matches(strTimedTrigger
             + "  TriggerCondition_Timer\\(265\\)\n"
@@ -127,6 +128,12 @@ public class MapTests
             + "  TriggerCondition_QuestVarCheck\\(\"ATTACK_COMPLETE\", \"==\", 0\\)\n"
             + "  TriggerEffect_ArmyDeploy\\(2, (\\d+), \"Ce_Arc_Slinger\", \"50,0,350\", 2, \"true\"\\)\n"
             + "  TriggerEffect_ArmyMove\\(2, \\1, \"200,0,200\", \"true\", -1\\)$", strTrigger);
+
+        // the clubmen of a conditional attack are the same unit as those of the waves
+        Assert.Matches("TriggerCondition_Timer\\(580\\)\n"
+            + "  TriggerCondition_PlayerUnitCount\\(1, \"Ce_Inf_LongSwordsman\", \">=\", 4\\)\n"
+            + "  TriggerCondition_QuestVarCheck\\(\"ATTACK_COMPLETE\", \"==\", 0\\)\n"
+            + "  TriggerEffect_ArmyDeploy\\(2, \\d+, \"NPC_Barbarian_Clubman\", ", string.Join("\n", log));
     }
 
     [Fact]
