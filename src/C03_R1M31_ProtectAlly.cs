@@ -337,7 +337,7 @@ public partial class RMScript : RandomMap {
         if (!string.IsNullOrEmpty(strReqQuestVar))
             TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
 
-        TriggerCondition_PlayerPopulation(playerID, "<", 180);
+        TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
 
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
 
@@ -479,7 +479,7 @@ public partial class RMScript : RandomMap {
         if (!string.IsNullOrEmpty(strReqQuestVar))
             TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
 
-        TriggerCondition_PlayerPopulation(playerID, "<", 180);
+        TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
 
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
 
