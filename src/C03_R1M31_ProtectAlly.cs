@@ -12,8 +12,8 @@ using System.Collections.Generic;
 
 public partial class RMScript : RandomMap {
 
-    public Dictionary<string, RMScript.TerrainData> terrainList = new Dictionary<string, RMScript.TerrainData>();
-    public Dictionary<RMScript.TerrainPickerRegionType, RMScript.AnimalCollective> animalList = new Dictionary<RMScript.TerrainPickerRegionType, RMScript.AnimalCollective>();
+    public Dictionary<string, TerrainData> terrainList = new Dictionary<string, TerrainData>();
+    public Dictionary<TerrainPickerRegionType, AnimalCollective> animalList = new Dictionary<TerrainPickerRegionType, AnimalCollective>();
     private Class playerGroupingClass = new Class("player Grouping");
     private string m_PopupTextResourceBonus = "{61954}";
     private int m_CurrentCTTriggerIndex = 1001;

@@ -31,12 +31,12 @@ public partial class RMScript
     }
 
     // get a terrain's data, adding it on first use, and make it the map's base terrain
-    private RMScript.TerrainData GetTerrain(string strTerrainName)
+    private TerrainData GetTerrain(string strTerrainName)
     {
         if (!terrainList.ContainsKey(strTerrainName))
-            terrainList.Add(strTerrainName, new RMScript.TerrainData(strTerrainName));
+            terrainList.Add(strTerrainName, new TerrainData(strTerrainName));
 
-        RMScript.TerrainData terrainData = terrainList[strTerrainName];
+        TerrainData terrainData = terrainList[strTerrainName];
         SetBaseTerrain(terrainData.strName);
         return terrainData;
     }
